@@ -10,6 +10,7 @@ using Peltafen.Compliance.GddModule.Entities;
 using Abp.Domain.Repositories;
 using Abp.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
 
 
 namespace Peltafen.Compliance.GddModule

@@ -1,0 +1,6 @@
+namespace AbpWeb
+{
+    public class EditPermissionModelView
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Peltafen.Compliance.GddModule
+{
+    public class ItemsDescripcionInput
+    {
+        public string Filter { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Peltafen.Compliance.GddModule
+{
+    public class RepositorioEditOutput
+    {
+        public RepositorioEditInput Repositorio { get; set; }
+    }
+}

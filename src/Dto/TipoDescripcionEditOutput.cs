@@ -1,0 +1,7 @@
+namespace Peltafen.Compliance.GddModule
+{
+    public class TipoDescripcionEditOutput
+    {
+        public TipoDescripcionEditInput TipoDescripcion { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Peltafen.Compliance.GddModule
+{
+    public class TiposDescripcionInput
+    {
+    }
+}

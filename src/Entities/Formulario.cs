@@ -1,0 +1,10 @@
+using Abp.Domain.Entities;
+using Abp.Domain.Entities.Auditing;
+
+namespace Peltafen.Compliance.GddModule.Entities
+{
+    public class Formulario : CreationAuditedEntity, IMustHaveTenant
+    {
+        public int TenantId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Abp.AutoMapper;
+using Abp.Modules;
+
+namespace Peltafen.Compliance.GddModule
+{
+    [DependsOn(typeof(AbpAutoMapperModule))]
+    public class GddApplicationSharedModule : AbpModule
+    {
+    }
+}

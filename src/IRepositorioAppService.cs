@@ -1,0 +1,8 @@
+using Abp.Application.Services;
+
+namespace Peltafen.Compliance.GddModule
+{
+    public interface IRepositorioAppService : IApplicationService
+    {
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Peltafen.Compliance.GddModule.Tests
+{
+    public class GddHost : WebApplicationFactory<Program>
+    {
+        private readonly string _db = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseSetting("ConnectionStrings:Default", "Data Source=" + _db);
+        }
+
+        public async Task<JsonElement> Call(HttpMethod method, string path, object body = null, HttpStatusCode expected = HttpStatusCode.OK, bool signedIn = true)
+        {
+            var request = new HttpRequestMessage(method, "/api/services/app/" + path);
+            if (signedIn)
+            {
+                request.Headers.Add("X-User-Id", "1");
+            }
+            if (body != null)
+            {
+                request.Content = JsonContent.Create(body);
+            }
+            var response = await CreateClient().SendAsync(request);
+            Assert.Equal(expected, response.StatusCode);
+            return JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement.GetProperty("result");
+        }
+
+        public Task<JsonElement> Post(string path, object body)
+        {
+            return Call(HttpMethod.Post, path, body);
+        }
+
+        public Task<JsonElement> Get(string path)
+        {
+            return Call(HttpMethod.Get, path);
+        }
+
+        public Task<JsonElement> Delete(string path)
+        {
+            return Call(HttpMethod.Delete, path);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            File.Delete(_db);
+        }
+    }
+}
