@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Json;
@@ -51,6 +52,26 @@ namespace Peltafen.Compliance.GddModule.Tests
         public Task<JsonElement> Delete(string path)
         {
             return Call(HttpMethod.Delete, path);
+        }
+
+        public Task<JsonElement> NotFound(string path)
+        {
+            return Call(HttpMethod.Get, path, expected: HttpStatusCode.NotFound);
+        }
+
+        public async Task<int> Create(string path, object body)
+        {
+            return Id(await Post(path, body));
+        }
+
+        public static int Id(JsonElement item)
+        {
+            return item.GetProperty("id").GetInt32();
+        }
+
+        public static int[] Ids(JsonElement items)
+        {
+            return items.EnumerateArray().Select(Id).ToArray();
         }
 
         protected override void Dispose(bool disposing)
