@@ -1,7 +1,9 @@
 using Abp.AspNetCore;
 using Abp.AspNetCore.Configuration;
+using Abp.Configuration.Startup;
 using Abp.Dependency;
 using Abp.Domain.Repositories;
+using Abp.Domain.Uow;
 using Abp.Modules;
 using Peltafen.Compliance.GddModule.Stubs;
 
@@ -16,6 +18,7 @@ namespace Peltafen.Compliance.GddModule.Host
         public override void PreInitialize()
         {
             Configuration.Modules.AbpAspNetCore().CreateControllersForAppServices(typeof(GddApplicationModule).Assembly);
+            Configuration.ReplaceService<IUnitOfWork, GddUnitOfWork>(DependencyLifeStyle.Transient);
         }
 
         public override void Initialize()

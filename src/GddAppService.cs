@@ -72,6 +72,7 @@ namespace Peltafen.Compliance.GddModule
                 api.TenantId = tenantId;
                 
                 api = await _apiRepository.InsertAsync(api);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 
                 return api.MapTo<ApiDto>();
             }
@@ -131,6 +132,7 @@ namespace Peltafen.Compliance.GddModule
                           formulario.TenantId = tenantId;
                 
                 formulario = await _formularioRepository.InsertAsync(formulario);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 
                 return formulario.MapTo<FormularioDto>();
             }
@@ -193,6 +195,7 @@ namespace Peltafen.Compliance.GddModule
                           workflow.TenantId = tenantId;
                 
                 workflow = await _workflowRepository.InsertAsync(workflow);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 
                 return workflow.MapTo<WorkflowDto>();
             }
@@ -233,6 +236,7 @@ namespace Peltafen.Compliance.GddModule
                           workflowPaso.TenantId = AbpSession.TenantId ?? 0;
                 
                 workflowPaso = await _workflowPasoRepository.InsertAsync(workflowPaso);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 
                 return workflowPaso.MapTo<WorkflowPasoDto>();
             }

@@ -61,6 +61,7 @@ namespace Peltafen.Compliance.GddModule
                 }
 
                 await _repositorioRepository.InsertOrUpdateAsync(repositorio);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 return ObjectMapper.Map<RepositorioDto>(repositorio);
             }
         }
@@ -98,6 +99,7 @@ namespace Peltafen.Compliance.GddModule
                 }
 
                 await _repositorioColumnaRepository.InsertOrUpdateAsync(repositorioColumna);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 return ObjectMapper.Map<RepositorioColumnaDto>(repositorioColumna);
             }
         }
@@ -135,6 +137,7 @@ namespace Peltafen.Compliance.GddModule
                 }
 
                 await _tipoDescripcionRepository.InsertOrUpdateAsync(tipoDescripcion);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 return ObjectMapper.Map<TipoDescripcionDto>(tipoDescripcion);
             }
         }
@@ -173,6 +176,7 @@ namespace Peltafen.Compliance.GddModule
                 }
 
                 await _itemDescripcionRepository.InsertOrUpdateAsync(itemDescripcion);
+                await CurrentUnitOfWork.SaveChangesAsync();
                 return ObjectMapper.Map<ItemDescripcionDto>(itemDescripcion);
             }
         }

@@ -1,5 +1,5 @@
 // Stand-in for the EF Core repository of Abp.EntityFrameworkCore, a package that is not served:
-// IRepository<T> over the request's GddDbContext, saving after each write.
+// IRepository<T> over the request's GddDbContext; GddUnitOfWork saves its writes.
 using System.Linq;
 using System.Threading.Tasks;
 using Abp.Domain.Entities;
@@ -31,21 +31,18 @@ namespace Peltafen.Compliance.GddModule.Stubs
         public override TEntity Insert(TEntity entity)
         {
             _context.Add(entity);
-            _context.SaveChanges();
             return entity;
         }
 
         public override TEntity Update(TEntity entity)
         {
             _context.Update(entity);
-            _context.SaveChanges();
             return entity;
         }
 
         public override void Delete(TEntity entity)
         {
             _context.Remove(entity);
-            _context.SaveChanges();
         }
 
         public override void Delete(int id)
