@@ -21,7 +21,7 @@ namespace Peltafen.Compliance.GddModule.Tests
             Assert.Equal(second, Id((await host.Get($"Repositorio/GetRepositorioForEdit?Id={second}")).GetProperty("repositorio")));
 
             var columna = await host.Create("Repositorio/CreateOrUpdateRepositorioColumna", new { repositorioId = first });
-            var otra = await host.Create("Repositorio/CreateOrUpdateRepositorioColumna", new { id = 99, repositorioId = second });
+            var otra = await host.Create("Repositorio/CreateOrUpdateRepositorioColumna", new { repositorioId = second });
             await host.Delete($"Repositorio/DeleteRepositorio?Id={first}");
             await host.NotFound($"Repositorio/GetRepositorioColumnaForEdit?Id={columna}");
             Assert.Equal(otra, Id(await host.Get($"Repositorio/GetRepositorioColumnaForEdit?Id={otra}")));
@@ -48,7 +48,7 @@ namespace Peltafen.Compliance.GddModule.Tests
         {
             using var host = new GddHost();
             var zeta = await host.Create("Repositorio/CreateOrUpdateTipoDescripcion", new { descripcion = "Zeta", empresaId = 5 });
-            var alfa = await host.Create("Repositorio/CreateOrUpdateTipoDescripcion", new { id = 99, descripcion = "Alfa", empresaId = 6 });
+            var alfa = await host.Create("Repositorio/CreateOrUpdateTipoDescripcion", new { descripcion = "Alfa", empresaId = 6 });
             await host.Create("Repositorio/CreateOrUpdateTipoDescripcion", new { id = zeta, descripcion = "Beta", empresaId = 5 });
 
             Assert.Equal(new[] { alfa, zeta }, Ids((await host.Post("Repositorio/GetTiposDescripcion", new { })).GetProperty("items")));
@@ -69,7 +69,7 @@ namespace Peltafen.Compliance.GddModule.Tests
             using var host = new GddHost();
             var tipo = await host.Create("Repositorio/CreateOrUpdateTipoDescripcion", new { descripcion = "Color", empresaId = 5 });
             var rojo = await host.Create("Repositorio/CreateOrUpdateItemDescripcion", new { descripcion = "rojo", tipoDescripcionId = tipo });
-            var azul = await host.Create("Repositorio/CreateOrUpdateItemDescripcion", new { id = 99, descripcion = "azul", tipoDescripcionId = tipo });
+            var azul = await host.Create("Repositorio/CreateOrUpdateItemDescripcion", new { descripcion = "azul", tipoDescripcionId = tipo });
 
             Assert.Equal(new[] { azul, rojo }, Ids((await host.Post("Repositorio/GetItemsDescripcion", new { })).GetProperty("items")));
             Assert.Equal(new[] { rojo }, Ids((await host.Post("Repositorio/GetItemsDescripcion", new { filter = "ro" })).GetProperty("items")));
