@@ -42,14 +42,14 @@ namespace Peltafen.Compliance.GddModule
 
             var count = await query.CountAsync();
 
-            var Apis = await query
+            var apis = await query
                 .OrderByDescending(x => x.CreationTime)
                 .PageBy(input)
                 .ToListAsync();
 
             return new PagedResultDto<ApiDto>(
                 count,
-                Apis.Men(ObjectMapper)
+                apis.MapToDtos(ObjectMapper)
             );
         }
 
@@ -109,7 +109,7 @@ namespace Peltafen.Compliance.GddModule
 
             return new PagedResultDto<FormularioDto>(
                 count,
-                formularios.Men(ObjectMapper)
+                formularios.MapToDtos(ObjectMapper)
             );
         }
 
@@ -169,7 +169,7 @@ namespace Peltafen.Compliance.GddModule
 
             return new PagedResultDto<WorkflowDto>(
                 count,
-                workflows.Men(ObjectMapper)
+                workflows.MapToDtos(ObjectMapper)
             );
         }
 

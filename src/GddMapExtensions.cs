@@ -6,17 +6,17 @@ namespace Peltafen.Compliance.GddModule
 {
     public static class GddMapExtensions
     {
-        public static List<ApiDto> Men(this List<Api> apis, IObjectMapper objectMapper)
+        public static List<ApiDto> MapToDtos(this List<Api> apis, IObjectMapper objectMapper)
         {
             return objectMapper.Map<List<ApiDto>>(apis);
         }
 
-        public static List<FormularioDto> Men(this List<Formulario> formularios, IObjectMapper objectMapper)
+        public static List<FormularioDto> MapToDtos(this List<Formulario> formularios, IObjectMapper objectMapper)
         {
             return objectMapper.Map<List<FormularioDto>>(formularios);
         }
 
-        public static List<WorkflowDto> Men(this List<Workflow> workflows, IObjectMapper objectMapper)
+        public static List<WorkflowDto> MapToDtos(this List<Workflow> workflows, IObjectMapper objectMapper)
         {
             return objectMapper.Map<List<WorkflowDto>>(workflows);
         }
