@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Abp.Application.Services.Dto;
 using Abp.Domain.Repositories;
 using Abp.Linq.Extensions;
+using Abp.MultiTenancy;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using AutoMapper;
@@ -30,7 +31,7 @@ namespace Peltafen.Compliance.GddModule
 
         public async Task<RepositorioDto> CreateOrUpdateRepositorio([FromBody] RepositorioEditInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             if (input.Id == null)
             {
                 var repositorio = ObjectMapper.Map<Repositorio>(input);
@@ -68,7 +69,7 @@ namespace Peltafen.Compliance.GddModule
 
         public async Task<RepositorioColumnaDto> CreateOrUpdateRepositorioColumna(RepositorioColumnaEditInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             if (input.Id == null)
             {
                 var repositorioColumna = ObjectMapper.Map<RepositorioColumna>(input);
@@ -106,7 +107,7 @@ namespace Peltafen.Compliance.GddModule
 
         public async Task<TipoDescripcionDto> CreateOrUpdateTipoDescripcion(TipoDescripcionEditInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             if (input.Id == null)
             {
                 var tipoDescripcion = ObjectMapper.Map<TipoDescripcion>(input);
@@ -144,7 +145,7 @@ namespace Peltafen.Compliance.GddModule
 
         public async Task<ItemDescripcionDto> CreateOrUpdateItemDescripcion(ItemDescripcionEditInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             
             if (input.Id == null)
             {
@@ -264,7 +265,7 @@ namespace Peltafen.Compliance.GddModule
         [HttpPost]
         public async Task<PagedResultDto<TipoDescripcionDto>> GetTiposDescripcion(TiposDescripcionInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             var query = _tipoDescripcionRepository.GetAll().IgnoreQueryFilters().Where(x => x.TenantId == tenantId);
 
             var totalCount = await query.CountAsync();
@@ -282,7 +283,7 @@ namespace Peltafen.Compliance.GddModule
         [HttpPost]
         public async Task<PagedResultDto<ItemDescripcionDto>> GetItemsDescripcion(ItemsDescripcionInput input)
         {
-            var tenantId = AbpSession.TenantId ?? 1;
+            var tenantId = AbpSession.TenantId ?? MultiTenancyConsts.DefaultTenantId;
             var query = _itemDescripcionRepository.GetAll().IgnoreQueryFilters().Where(x => x.TenantId == tenantId);
 
             if (!string.IsNullOrWhiteSpace(input.Filter))
