@@ -225,8 +225,7 @@ namespace Peltafen.Compliance.GddModule
         public async Task<RepositorioColumnaDto> GetRepositorioColumnaForEdit(EntityDto input)
         {
             var repositorioColumna = await _repositorioColumnaRepository.GetAsync(input.Id);
-            var output = ObjectMapper.Map<RepositorioColumnaDto>(repositorioColumna);
-            return output;
+            return ObjectMapper.Map<RepositorioColumnaDto>(repositorioColumna);
         }
 
         public async Task<RepositorioEditOutput> GetRepositorioForEdit(EntityDto input)
@@ -234,12 +233,10 @@ namespace Peltafen.Compliance.GddModule
             var repositorio = await _repositorioRepository.GetAsync(input.Id);
 
 
-            var output = new RepositorioEditOutput
+            return new RepositorioEditOutput
             {
                 Repositorio = ObjectMapper.Map<RepositorioEditInput>(repositorio)
             };
-
-            return output;
         }
 
         public ListResultDto<RepositorioDto> GetRepositorios(RepositoriosInput input)
@@ -254,12 +251,10 @@ namespace Peltafen.Compliance.GddModule
             var tipoDescripcion = await _tipoDescripcionRepository.GetAsync(input.Id);
 
 
-            var output = new TipoDescripcionEditOutput
+            return new TipoDescripcionEditOutput
             {
                 TipoDescripcion = ObjectMapper.Map<TipoDescripcionEditInput>(tipoDescripcion)
             };
-
-            return output;
         }
 
         [HttpPost]
